@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Server;
 using System.IO;
 
 /// <summary>
-/// MaxByteSize 16 matches the 16 bytes that BinaryWriter writes for one decimal in Write.
+/// MaxByteSize 16 matches the 16 bytes that Write writes.
 /// </summary>
 [Microsoft.SqlServer.Server.SqlUserDefinedType(Format.UserDefined, MaxByteSize = 16, IsByteOrdered = true)]
 public struct DUDT : INullable, IBinarySerialize
@@ -78,11 +78,26 @@ public struct DUDT : INullable, IBinarySerialize
 
     public void Read(System.IO.BinaryReader r)
     {
-        this.value = r.ReadDecimal();
+        long[] k = new long[2];
+        for (int i = 0; i < 16; i++)
+            k[i / 8] = k[i / 8] << 8 | r.ReadByte();
+        decimal a = Math.Abs(k[0] - 1e18m), v = a % 1e16m + Math.Abs(k[1] - 1e18m) / 1e13m;
+        for (int e = (int)(a / 1e16m) - 44; e != 0; e -= Math.Sign(e))
+            v = e < 0 ? v / 10 : v / 0.1m;
+        this.value = Math.Sign(k[0] - 1e18m) * v;
     }
 
     public void Write(System.IO.BinaryWriter w)
     {
-        w.Write(this.value);
+        // The exponent, then 16 and 13 digits: the bytes sort as the values do.
+        decimal t = Math.Abs(this.value);
+        int e = 44;
+        for (; t != 0 && t < 1e15m; e--)
+            t *= 10;
+        for (; t >= 1e16m; e++)
+            t /= 10;
+        foreach (decimal k in new[] { e * 1e16m + decimal.Truncate(t), t % 1 * 1e13m })
+            for (int i = 56; i >= 0; i -= 8)
+                w.Write((byte)((long)(Math.Sign(this.value) * k + 1e18m) >> i));
     }
 }
